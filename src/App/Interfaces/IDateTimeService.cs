@@ -1,0 +1,9 @@
+using System;
+
+namespace App.Interfaces
+{
+    public interface IDateTimeService
+    {
+        DateTime Now { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace App.Interfaces
+{
+    public interface IPluginProcessService
+    {
+        bool CheckAccessWin32ProcessInstances();
+    }
+}
