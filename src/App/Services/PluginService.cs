@@ -63,6 +63,7 @@ namespace App.Services
                 if (Directory.Exists(pluginFolderPath) && Directory.GetLastWriteTime(pluginFolderPath) >= packageTime) continue;
 
                 _zipArchiveService.Unzip(packagePath, pluginFolderPath);
+                // Overwritten files leave the folder's time as it was; the package's own time would come back truncated under Mono.
                 Directory.SetLastWriteTime(pluginFolderPath, DateTime.Now);
 
                 _logger.Information("Plugin {Name} installed in {Path}", name, pluginFolderPath);
