@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.IO.Compression;
 using App.Interfaces;
@@ -12,7 +13,10 @@ namespace App.Services
             {
                 foreach (var entry in archive.Entries)
                 {
-                    var path = Path.Combine(folderPath, entry.FullName);
+                    var path = Path.GetFullPath(Path.Combine(folderPath, entry.FullName));
+
+                    if (!path.StartsWith(Path.GetFullPath(folderPath).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.Ordinal))
+                        throw new IOException($"Entry {entry.FullName} is outside {folderPath}");
 
                     Directory.CreateDirectory(Path.GetDirectoryName(path));
 
