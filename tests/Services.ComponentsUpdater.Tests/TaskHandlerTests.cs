@@ -4,7 +4,9 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
 using App.Handlers;
+using App.Interfaces;
 using Autofac;
+using Moq;
 using Terminal.Sdk.Interfaces;
 using Xunit;
 
@@ -38,6 +40,27 @@ namespace Services.ComponentsUpdater.Tests
 
             Assert.True(File.Exists(package));
             Assert.Contains("[WRN] Unknown task Unknown korzh", TestHost.Logs());
+        }
+
+        [Fact]
+        public void GoesOnReceivingAfterAFailedReceive()
+        {
+            var terminal = new Mock<ITerminalService>();
+            terminal.SetupSequence(service => service.ReceiveTaskAsync())
+                .ThrowsAsync(new IOException()).ReturnsAsync("DeletePlugins korzh").ReturnsAsync((string)null);
+            var plugins = new Mock<IPluginService>();
+
+            using (var container = TestHost.Build(builder =>
+            {
+                builder.RegisterInstance(terminal.Object);
+                builder.RegisterInstance(plugins.Object);
+            }))
+            {
+                container.Resolve<TaskHandler>();
+                for (var i = 0; i < 100 && plugins.Invocations.Count == 0; i++) Thread.Sleep(100);
+            }
+
+            plugins.Verify(service => service.DeletePlugins("korzh"));
         }
     }
 }

@@ -40,6 +40,8 @@ namespace App.Handlers
             catch (Exception ex)
             {
                 _logger.Error(ex, ex.Message);
+
+                Task.Run(ReceiveTasksAsync);
             }
         }
 
