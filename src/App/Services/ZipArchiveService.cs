@@ -15,7 +15,7 @@ namespace App.Services
                 {
                     var path = Path.GetFullPath(Path.Combine(folderPath, entry.FullName));
 
-                    if (!path.StartsWith(Path.GetFullPath(folderPath).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.Ordinal))
+                    if (!path.StartsWith(Path.GetFullPath(folderPath) + Path.DirectorySeparatorChar, StringComparison.Ordinal))
                         throw new IOException($"Entry {entry.FullName} is outside {folderPath}");
 
                     Directory.CreateDirectory(Path.GetDirectoryName(path));
