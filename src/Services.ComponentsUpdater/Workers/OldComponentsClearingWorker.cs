@@ -91,10 +91,10 @@ namespace Services.ComponentsUpdater.Workers
                 Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
                 name);
 
-            if (Directory.Exists(@folderPath))
+            if (Directory.Exists(folderPath))
             {
-                var updaterPath = Path.Combine(@folderPath, "UpdaterService.exe");
-                var updaterPluginPath = Path.Combine(@folderPath, "PluginUpdater", "PluginUpdaterService.exe");
+                var updaterPath = Path.Combine(folderPath, "UpdaterService.exe");
+                var updaterPluginPath = Path.Combine(folderPath, "PluginUpdater", "PluginUpdaterService.exe");
 
                 _updaterService.KillAndDeleteProcess(updaterPluginPath);
                 _cmdService.RunUninstallService(updaterPluginPath);
@@ -104,7 +104,7 @@ namespace Services.ComponentsUpdater.Workers
 
                 try
                 {
-                    Directory.Delete(@folderPath, true);
+                    Directory.Delete(folderPath, true);
 
                     Logger.Information("The obsolete component {Name} has been removed.", name);
                 }

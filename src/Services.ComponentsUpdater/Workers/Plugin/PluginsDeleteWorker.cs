@@ -15,7 +15,7 @@ namespace Services.ComponentsUpdater.Workers.Plugin
             IPluginService pluginService,
             IComponentClient componentClient,
             ILogger logger)
-            : base(nameof(PluginsDeleteWorker), TimeSpan.FromMinutes(1D), false, logger)
+            : base(nameof(PluginsDeleteWorker), TimeSpan.FromMinutes(1), false, logger)
         {
             _configurationService = configurationService;
             _pluginService = pluginService;

@@ -13,7 +13,7 @@ namespace Services.ComponentsUpdater.Workers.WindowsService
         public WindowsServicesInstallWorker(IWindowsServiceService windowsServiceService,
             IComponentClient componentClient,
             ILogger logger)
-            : base(nameof(WindowsServicesInstallWorker), TimeSpan.FromMinutes(30D), false, logger)
+            : base(nameof(WindowsServicesInstallWorker), TimeSpan.FromMinutes(30), false, logger)
         {
             _windowsServiceService = windowsServiceService;
 
