@@ -42,14 +42,14 @@ namespace Services.ComponentsUpdater.Workers
             try
             {
                 var lastVersion = GetActualVersion();
-                var updaterCurentVersion = _updaterService.GetInstallVersionServiceUpdater();
+                var updaterCurrentVersion = _updaterService.GetInstallVersionServiceUpdater();
 
                 if (string.IsNullOrWhiteSpace(lastVersion))
                 {
                     return;
                 }
 
-                if (lastVersion != updaterCurentVersion)
+                if (lastVersion != updaterCurrentVersion)
                 {
                     _updaterService.KillAndDeleteUpdaterProcess();
                     _updaterService.CreateAllNeedFolders();
