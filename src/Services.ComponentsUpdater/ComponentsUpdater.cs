@@ -1,4 +1,5 @@
 using System;
+using System.Reactive.Disposables;
 using System.ServiceProcess;
 using System.Threading.Tasks;
 using Autofac;
@@ -20,7 +21,7 @@ namespace Services.ComponentsUpdater
         private readonly ContainerBuilder _builder;
         private IContainer _container;
         private ILogger _logger;
-        private System.Reactive.Disposables.CompositeDisposable _disposables;
+        private CompositeDisposable _disposables;
         private System.ComponentModel.IContainer components;
 
         public ComponentsUpdater()
@@ -53,7 +54,7 @@ namespace Services.ComponentsUpdater
 
                 _logger.Information("Starting...");
 
-                _disposables = new System.Reactive.Disposables.CompositeDisposable
+                _disposables = new CompositeDisposable
                 {
                     _container.Resolve<UpdateServiceWorker>(),
                     _container.Resolve<OldLogsClearingWorker>(),
@@ -104,7 +105,7 @@ namespace Services.ComponentsUpdater
                     }
                 });
 
-                _logger.Information($"{{ServiceName}} started.", nameof(ComponentsUpdater));
+                _logger.Information("{ServiceName} started.", nameof(ComponentsUpdater));
             }
             catch (Exception ex)
             {
