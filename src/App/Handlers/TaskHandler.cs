@@ -41,7 +41,7 @@ namespace App.Handlers
             {
                 _logger.Error(ex, ex.Message);
 
-                Task.Run(ReceiveTasksAsync);
+                _ = Task.Run(ReceiveTasksAsync);
             }
         }
 
